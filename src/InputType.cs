@@ -1,0 +1,7 @@
+public enum InputType
+{
+	/// <summary>
+	/// Keyboard is 0, the default for an unset field.
+	/// </summary>
+	Keyboard, Mobile
+};
