@@ -88,6 +88,8 @@ public class FreeModeManager : MonoBehaviour {
 
 	public void TimeFailed()
 	{
+		// The time-out ends the time limit, so it happens once.
+		timeLimit = false;
 		As.clip = clipLost;
 		As.Play();
 		FinishMenu.SetActive(true);
