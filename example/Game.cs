@@ -95,12 +95,15 @@ public static class Game
 		coins.MyText = coins.gameObject.AddComponent<Text>();
 	}
 
+	static Game()
+	{
+		SceneManager.scenes.Add(("Main_Menu", MainMenu));
+		SceneManager.scenes.Add(("Level1", Level1));
+	}
+
 	// Starts the game afresh: scene 0 loads and its first frame runs.
 	public static void Start()
 	{
-		SceneManager.scenes.Clear();
-		SceneManager.scenes.Add(("Main_Menu", MainMenu));
-		SceneManager.scenes.Add(("Level1", Level1));
 		SceneManager.Restart();
 		SceneManager.Frame();
 	}

@@ -54,8 +54,7 @@ namespace UnityEngine.SceneManagement
 		// Host side: a fresh start, as a new run of the player.
 		public static void Restart()
 		{
-			GameObject.all.ForEach(Destroy);
-			GameObject.all.Clear();
+			GameObject.all.ForEach(g => g.kept = false);
 			routines.Clear();
 			Time.now = 0;
 			Input.pressed = KeyCode.None;
