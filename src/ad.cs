@@ -27,11 +27,17 @@ public class ad : MonoBehaviour {
             PrivacyPolicy.SetActive(true);
         }
         
-        DontDestroyOnLoad(this.gameObject);
+        // Only the first ad object is kept through scene loads and initialises ads. A copy from a
+        // reloaded scene stays with that scene, whose menu shows the copy's privacy dialog.
+        if (ad_instance == this) {
+            DontDestroyOnLoad(this.gameObject);
+        }
     }
     void Start()
     {
-        Advertisement.Initialize(UnityAd_ID, true);
+        if (ad_instance == this) {
+            Advertisement.Initialize(UnityAd_ID, true);
+        }
     }
 
     public void showDefaultAd()

@@ -24,6 +24,12 @@ public class soundManagerGamePlay : MonoBehaviour
 		{
 			instance = this;
 		}
+		else
+		{
+			// A copy from a reloaded scene goes, so the kept manager stays the only one.
+			Destroy (gameObject);
+			return;
+		}
 		// The object survives scene loads, so menu music and settings carry into gameplay.
 		DontDestroyOnLoad (this);
 		// Both volumes default to 0.6 when nothing has been saved.

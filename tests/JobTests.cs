@@ -43,6 +43,11 @@ public class JobTests
 		Assert.Equal(0.8f, Sound.soundBar.value);
 		Assert.True(Menu.PrivacyDialog.activeSelf);
 		Assert.True(ad.ad_instance.Advertisment_Available());
+		// Back in Main_Menu, the kept sound manager stays the only one: no copy sets a second pair of sliders.
+		Run("Menus_Script_Handler.ChapterSelection Free_Mode");
+		SceneManager.LoadScene(0);
+		SceneManager.Frame();
+		Assert.Single(Lines, "MusicSlider: value 0.3");
 	}
 
 	[Fact]

@@ -15,6 +15,8 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
+		public static void Destroy(Object target) => SceneManager.Destroy((GameObject)target);
+
 		public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).kept = true;
 
 		public static Object FindObjectOfType(System.Type type) =>

@@ -32,10 +32,12 @@ namespace UnityEngine.SceneManagement
 
 		static bool Kept(GameObject g) => g.kept || (g.transform.parent != null && Kept(g.transform.parent.gameObject));
 
-		static void Destroy(GameObject g)
+		// An object goes with its children.
+		internal static void Destroy(GameObject g)
 		{
 			g.destroyed = true;
 			g.components.ForEach(c => c.destroyed = true);
+			g.transform.children.ForEach(child => Destroy(child.gameObject));
 		}
 
 		// Awake runs once on each behaviour of an active object, when the scene is woken or the
