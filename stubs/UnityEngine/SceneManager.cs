@@ -18,7 +18,7 @@ namespace UnityEngine.SceneManagement
 
 		public static void LoadScene(int index)
 		{
-			foreach (var g in GameObject.all.Where(g => !Kept(g)))
+			foreach (var g in GameObject.all.Where(g => g.transform.parent == null && !g.kept))
 				Destroy(g);
 			GameObject.all.RemoveAll(g => g.destroyed);
 			loaded = scenes[index].name;
@@ -29,8 +29,6 @@ namespace UnityEngine.SceneManagement
 			foreach (var g in GameObject.all.Where(g => g.transform.parent == null).ToList())
 				Wake(g);
 		}
-
-		static bool Kept(GameObject g) => g.kept || (g.transform.parent != null && Kept(g.transform.parent.gameObject));
 
 		// An object goes with its children.
 		internal static void Destroy(GameObject g)
