@@ -6,7 +6,7 @@ public class FreeModeManager : MonoBehaviour {
 	public GameObject[] Vehicle;
 	public GameObject[] SpwanPoint;
 
-	private int poistion;
+	private int position;
 
 
 
@@ -46,8 +46,8 @@ public class FreeModeManager : MonoBehaviour {
 
 		// Random.Range with int bounds excludes the maximum, so this picks 0 to 10 and SpwanPoint
 		// needs at least 11 entries.
-		poistion = Random.Range (0, 11);
-		SpwanPoint [poistion].SetActive (true);
+		position = Random.Range (0, 11);
+		SpwanPoint [position].SetActive (true);
 
 	}
 

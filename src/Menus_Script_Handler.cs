@@ -15,7 +15,7 @@ public class Menus_Script_Handler : MonoBehaviour
 	public GameObject chapter_selection;
 	public GameObject[] level;
 	public int playerPrefUnlockValue;
-	Color aplhaValue;
+	Color alphaValue;
 	Image img;
 
 	public GameObject MMSound;
