@@ -155,7 +155,7 @@ public class FreeModeManager : MonoBehaviour {
 			if(minutes<10)
 			{
 				// minutes is a float, so 2 prints as "2" and gets padded to "02".
-				minCheck = "0"+ (minutes.ToString());
+				minCheck = "0"+ minutes.ToString();
 			}
 			else
 			{

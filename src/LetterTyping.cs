@@ -22,7 +22,7 @@ public class LetterTyping : MonoBehaviour {
 		// The count goes up in steps of 10, so a loopLength of 25 stops at 20.
 		for(int i = 0; i <= loopLength; i+=10)
 		{
-			MyText.text = "+" + (i).ToString()+" Coins ";
+			MyText.text = "+" + i.ToString()+" Coins ";
 			yield return new WaitForSeconds (0.0008f);
 		}
 		MyText.gameObject.transform.localScale = new Vector3(1f,1f,1f);

@@ -42,8 +42,8 @@ public class soundManagerGamePlay : MonoBehaviour
 		// The sliders are only synced in the Main_Menu scene.
 		if(Application.loadedLevelName.Equals("Main_Menu"))
 		{
-			musicBar.GetComponent<Slider>().value = musicValue;
-			soundBar.GetComponent<Slider>().value = soundValue;
+			musicBar.value = musicValue;
+			soundBar.value = soundValue;
 		}
 	}
 
